@@ -24,13 +24,10 @@ namespace ShiftRegisters.Tests
             return form.Controls.OfType<TextBox>().Where(b => b != form.key && b != form.output).ToArray();
         }
 
-        private void typeOnes(TextBox[] array, params int[] cells)
+        private void typeOne(TextBox[] array, int cell)
         {
             form.edit.Checked = true;
-            foreach (int i in cells)
-            {
-                array[i].Text = "1";
-            }
+            array[cell].Text = "1";
             form.edit.Checked = false;
         }
 
@@ -63,13 +60,13 @@ namespace ShiftRegisters.Tests
             for (int odd = 0; odd < 3; odd++)
             {
                 form.reset.PerformClick();
-                typeOnes(form.firstArray, 18);
-                typeOnes(arrays[odd], 5);
+                typeOne(form.firstArray, 18);
+                typeOne(arrays[odd], 5);
                 for (int r = 0; r < 3; r++)
                 {
                     if (r != odd)
                     {
-                        typeOnes(arrays[r], stops[r]);
+                        typeOne(arrays[r], stops[r]);
                     }
                 }
                 string[] before = arrays[odd].Select(b => b.Text).ToArray();
@@ -99,7 +96,7 @@ namespace ShiftRegisters.Tests
                 {
                     form.reset.PerformClick();
                     // One clock shifts the 1 onto the tap, the next brings the feedback in.
-                    typeOnes(arrays[r], tap - 1);
+                    typeOne(arrays[r], tap - 1);
                     form.clock.PerformClick();
                     form.clock.PerformClick();
                     Assert.True(arrays[r][0].Text == "1", "register " + (r + 1) + ", tap " + tap);
